@@ -14,7 +14,7 @@ namespace Statki.Tests
             var checker = new FieldClickCheckerPlanning(gameplay);
             // Four fields in a line at X=1, Y=0 to 3, are gathered as the ship being planned.
             for (int i = 0; i < 4; i++)
-                checker.AddFieldToList(new Field(new Coordinate(1, i), FieldState.Empty));
+                checker.AddFieldToList(new Field(new Coordinate(1, i), FieldState.Blank));
             // Committing the planned fields must register exactly one ship in player 1's fleet.
             checker.AddCurrentShip();
 
@@ -32,7 +32,7 @@ namespace Statki.Tests
         [TestMethod]
         public void CheckIf_FieldClickCheckerPlanning_MethodCheckFieldIfIsClickedOrContainShip_true()
         {
-            var field = new Field(new Coordinate(1, 2), FieldState.Empty);
+            var field = new Field(new Coordinate(1, 2), FieldState.Blank);
 
             var checker = new FieldClickCheckerPlanning(null);
             checker.AddFieldToList(field);
@@ -43,7 +43,7 @@ namespace Statki.Tests
         [TestMethod]
         public void CheckIf_FieldClickCheckerPlanning_MethodCheckFieldIfIsClickedOrContainShip_false2()
         {
-            var field = new Field(new Coordinate(1, 2), FieldState.Empty);
+            var field = new Field(new Coordinate(1, 2), FieldState.Blank);
 
             List<Field> list = new List<Field>
             {

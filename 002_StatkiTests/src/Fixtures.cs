@@ -5,7 +5,7 @@ namespace Statki.Tests
     public class Fixtures
     {
         /// <summary>
-        /// Builds an n x n board of Empty fields in which fields[i, j] has Coordinate (i, j), so
+        /// Builds an n x n board of Blank fields in which fields[i, j] has Coordinate (i, j), so
         /// tests can address squares by index.
         /// </summary>
         public static Field[,] GenerateFieldMatrix(int n)
@@ -15,7 +15,7 @@ namespace Statki.Tests
             {
                 for (int j = 0; j < n; j++)
                 {
-                    var field = new Field(new Coordinate(i, j), FieldState.Empty);
+                    var field = new Field(new Coordinate(i, j), FieldState.Blank);
                     fields[i, j] = field;
                 }
             }
