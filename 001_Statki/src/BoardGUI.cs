@@ -354,6 +354,7 @@ namespace Statki
         {
 
             Tuple<Field, PlayerEnum> temp = (sender as Button).Tag as Tuple<Field, PlayerEnum>;
+            temp.Item1.ShotField();
 
             if ((temp.Item1.Ship != null))
                 boardForSecondPlayer[temp.Item1.Coordinate.X, temp.Item1.Coordinate.Y].BackColor = System.Drawing.Color.Red;
