@@ -371,9 +371,9 @@ namespace Statki
                 }
             }
 
-            // The player's shot and win check come first. The computer then fires straight away,
-            // within the same click.
-            Gameplay.UpdateTurn(temp.Item2);
+            // The player's shot and win check come first. The turn then passes to the computer,
+            // which fires straight away, within the same click.
+            Gameplay.UpdateTurn(PlayerEnum.PlayerOne);
             Check_If_Player_Wins();
             AI_makes_shot();
         }

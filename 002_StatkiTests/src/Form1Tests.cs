@@ -200,6 +200,11 @@ namespace Statki.Tests
                 Assert.IsTrue(answered.All(b => FieldOf(b).FieldState != FieldState.Blank));
                 Assert.IsTrue(answered.All(b => (FieldOf(b).Ship != null) == (b.BackColor == Color.Red)));
             }
+
+            // The computer has answered, so the turn is the player's and a second computer shot is refused.
+            var gameplay = (Gameplay)typeof(Form1).GetField("gameplay", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Assert.AreEqual(PlayerEnum.PlayerOne, gameplay.CurrentPlayer);
+            Assert.ThrowsException<ArgumentException>(() => gameplay.UpdateField(FieldOf(Cell(PlayerEnum.PlayerOne, 10, 10)), PlayerEnum.PlayerTwo));
         }
 
         [TestMethod]

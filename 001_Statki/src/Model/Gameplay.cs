@@ -68,9 +68,8 @@ namespace Statki.Model
         //Ship State after targeted
         public void UpdateField(Field field, PlayerEnum playerEnum)
         {
-            // A shot must come from the player whose turn it is not; the shooter's own enum is
-            // rejected.
-            if (CurrentPlayer == playerEnum)
+            // A shot must come from the player whose turn it is; any other player is rejected.
+            if (CurrentPlayer != playerEnum)
                 throw new ArgumentException(@"Nie ten gracz ", nameof(playerEnum));
 
             field.ShotField();
