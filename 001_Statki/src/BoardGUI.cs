@@ -360,6 +360,7 @@ namespace Statki
                 boardForSecondPlayer[temp.Item1.Coordinate.X, temp.Item1.Coordinate.Y].BackColor = System.Drawing.Color.Red;
 
             boardForSecondPlayer[temp.Item1.Coordinate.X, temp.Item1.Coordinate.Y].Text = "X";
+            boardForSecondPlayer[temp.Item1.Coordinate.X, temp.Item1.Coordinate.Y].Enabled = false;
 
             // Once the ship reports Sunk(), every field of it turns black and overrides the red of
             // the hit.

@@ -201,6 +201,12 @@ namespace Statki.Tests
                 Assert.IsTrue(answered.All(b => (FieldOf(b).Ship != null) == (b.BackColor == Color.Red)));
             }
 
+            // A cell already shot is locked, so clicking it again gives the computer no extra shot.
+            var answers = Cells(PlayerEnum.PlayerOne).Count(b => b.Text == "X");
+            water[0].PerformClick();
+            Assert.IsFalse(water[0].Enabled);
+            Assert.AreEqual(answers, Cells(PlayerEnum.PlayerOne).Count(b => b.Text == "X"));
+
             // The computer has answered, so the turn is the player's and a second computer shot is refused.
             var gameplay = (Gameplay)typeof(Form1).GetField("gameplay", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
             Assert.AreEqual(PlayerEnum.PlayerOne, gameplay.CurrentPlayer);
@@ -244,9 +250,8 @@ namespace Statki.Tests
             // One hit on the computer's largest ship, then water until the computer has won.
             var hit = Cells(PlayerEnum.PlayerTwo).First(b => FieldOf(b).Ship != null && FieldOf(b).Ship.SizeOfShip == 4);
             hit.PerformClick();
-            var water = PlayableCells(PlayerEnum.PlayerTwo).First(b => FieldOf(b).Ship == null);
-            for (int shots = 0; water.Enabled && shots < 100; shots++)
-                water.PerformClick();
+            foreach (var water in PlayableCells(PlayerEnum.PlayerTwo).Where(b => FieldOf(b).Ship == null).ToList())
+                if (water.Enabled) water.PerformClick();
 
             CollectionAssert.AreEqual(new[] { "Congratz! PlayerTwo wins" }, messages);
             Assert.AreEqual(Color.Red, hit.BackColor);
