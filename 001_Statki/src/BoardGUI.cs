@@ -373,10 +373,10 @@ namespace Statki
             }
 
             // The player's shot and win check come first. The turn then passes to the computer,
-            // which fires straight away, within the same click.
+            // which fires straight away, within the same click, unless the player has won.
             Gameplay.UpdateTurn(PlayerEnum.PlayerOne);
             Check_If_Player_Wins();
-            AI_makes_shot();
+            if (Gameplay.GamePhase == GamePhase.ShootingPhase) AI_makes_shot();
         }
 
 
