@@ -57,10 +57,10 @@ namespace Statki.Model
 
             while (count < actualShipAddSize)
             {
-                // Start is one before the first field, since the loop increments before use;
-                // bounds keep the ship inside rows 1..10 of an 11-wide board.
-                x = rand.Next(1, fields.GetLength(0) - x_axisShipSize);
-                y = rand.Next(1, fields.GetLength(1) - y_axisShipSize);
+                // On the ship's axis the start is one before the first field, since the loop
+                // increments before use; bounds keep the ship inside rows 1..10 of an 11-wide board.
+                x = rand.Next(x_axisShipSize > 0 ? 0 : 1, fields.GetLength(0) - x_axisShipSize);
+                y = rand.Next(y_axisShipSize > 0 ? 0 : 1, fields.GetLength(1) - y_axisShipSize);
 
                 for (int i = 0; i < actualShipAddSize; i++)
                 {
