@@ -61,6 +61,11 @@ namespace Statki.Tests
             return ((Tuple<Field, PlayerEnum>)button.Tag).Item1;
         }
 
+        private static Gameplay GameplayOf(Form1 form)
+        {
+            return (Gameplay)typeof(Form1).GetField("gameplay", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
         private Button Cell(PlayerEnum player, int x, int y)
         {
             return Cells(player).Single(b => FieldOf(b).Coordinate.X == x && FieldOf(b).Coordinate.Y == y);
@@ -207,8 +212,9 @@ namespace Statki.Tests
             Assert.IsFalse(water[0].Enabled);
             Assert.AreEqual(answers, Cells(PlayerEnum.PlayerOne).Count(b => b.Text == "X"));
 
-            // The computer has answered, so the turn is the player's and a second computer shot is refused.
-            var gameplay = (Gameplay)typeof(Form1).GetField("gameplay", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            // The computer has answered, so the turn is the player's and a second computer shot is
+            // refused.
+            var gameplay = GameplayOf(form);
             Assert.AreEqual(PlayerEnum.PlayerOne, gameplay.CurrentPlayer);
             Assert.ThrowsException<ArgumentException>(() => gameplay.UpdateField(FieldOf(Cell(PlayerEnum.PlayerOne, 10, 10)), PlayerEnum.PlayerTwo));
         }
@@ -234,7 +240,7 @@ namespace Statki.Tests
 
             Cells(PlayerEnum.PlayerTwo).Where(b => FieldOf(b).Ship != null).ToList().ForEach(b => b.PerformClick());
 
-            var gameplay = (Gameplay)typeof(Form1).GetField("gameplay", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            var gameplay = GameplayOf(form);
             Assert.AreEqual(GamePhase.ResumePhase, gameplay.GamePhase);
             CollectionAssert.AreEqual(new[] { "Congratz! PlayerOne wins" }, messages);
             Assert.IsTrue(PlayableCells(PlayerEnum.PlayerTwo).All(b => !b.Enabled));
