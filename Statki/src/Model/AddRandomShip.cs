@@ -36,15 +36,15 @@ namespace Statki.Model
 
         private Direction CalculateDirection()
         {
-            int randomDirOutside = rand.Next(0, 2); //0=horizontal ; 1=vertical
-            return randomDirOutside == 0 ? Direction.Horizontal : Direction.Vertical;
+            int randomDirection = rand.Next(0, 2); //0=horizontal ; 1=vertical
+            return randomDirection == 0 ? Direction.Horizontal : Direction.Vertical;
         }
 
         public List<Field> RandCoordinates(int actualShipAddSize)
         {
             // Each placed ship blocks its own fields plus a one-field border, so a new ship may
             // not touch any existing one.
-            List<Field> occupiedArea = AllFields.Where(field => field.Ship != null).Select(Field => Field.Ship).Distinct().SelectMany(ship => ship.GetOccupietFields(fields)).Distinct().ToList();
+            List<Field> occupiedArea = AllFields.Where(field => field.Ship != null).Select(field => field.Ship).Distinct().SelectMany(ship => ship.GetOccupietFields(fields)).Distinct().ToList();
 
             direction = CalculateDirection();
 

@@ -53,15 +53,15 @@ namespace Statki.Model
         // Adding Ships for AI Player
         private void ShipsForAI()
         {
-            List<Field> domesure;
+            List<Field> shipFields;
             for (int i = 0; i < ShipSizes.Length; i++)
             {
-                // The Ship constructor copies the fields into its own list, so clearing domesure
+                // The Ship constructor copies the fields into its own list, so clearing shipFields
                 // afterwards leaves the ship intact.
-                domesure = addRandomShip.RandCoordinates(ShipSizes[i]);
-                var ship = new Ship(domesure);
+                shipFields = addRandomShip.RandCoordinates(ShipSizes[i]);
+                var ship = new Ship(shipFields);
                 ShipCollectionPlayer2.Add(ship);
-                domesure.Clear();
+                shipFields.Clear();
             }
         }
 
@@ -79,10 +79,8 @@ namespace Statki.Model
         //Who's turn Player One or Player Two
         public void UpdateTurn(PlayerEnum playerEnum)
         {
-            // Passes the turn to the other player: PlayerOne maps to 1 (PlayerTwo), anything else
-            // to 0 (PlayerOne).
-            int pl = playerEnum == PlayerEnum.PlayerOne ? 1 : 0;
-            CurrentPlayer = (PlayerEnum)pl;
+            // Passes the turn to the other player.
+            CurrentPlayer = playerEnum == PlayerEnum.PlayerOne ? PlayerEnum.PlayerTwo : PlayerEnum.PlayerOne;
         }
 
         public void NextShipToAdd()
