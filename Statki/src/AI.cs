@@ -14,7 +14,7 @@ namespace Statki
     {
 
         //Losowy strzal
-        public Coordinate GetNextShoot(Model.Field[,] fields)
+        public Coordinate GetNextShoot(Field[,] fields)
         {
 
             //Wszystkie pola
@@ -162,7 +162,7 @@ namespace Statki
         /// Copies matches into a list, so the repeated Count, First, Min and Max calls above do not
         /// rescan the grid.
         /// </summary>
-        private static IEnumerable<Field> Find(Model.Field[,] fields, Func<Field, bool> func)
+        private static IEnumerable<Field> Find(Field[,] fields, Func<Field, bool> func)
         {
 
             var result = new List<Field>();

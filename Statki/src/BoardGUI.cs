@@ -72,7 +72,7 @@ namespace Statki
         /// <summary>
         /// Atrybut reprezentujący planszę dla SI.
         /// </summary>
-        private Statki.Model.Field[,] MatrixForAI;
+        private Field[,] MatrixForAI;
         #endregion
 
         /// <summary>
@@ -326,13 +326,13 @@ namespace Statki
         private void Create_Matrix_For_AI()
         {
             AI = new AI();
-            MatrixForAI = new Statki.Model.Field[Gameplay.BoardDimension + 1, Gameplay.BoardDimension + 1];
+            MatrixForAI = new Field[Gameplay.BoardDimension + 1, Gameplay.BoardDimension + 1];
             for (int j = 0; j <= Gameplay.BoardDimension; j++)
             {
                 // Label cells are marked Misshit so the AI, which keeps only Blank cells, never
                 // picks them.
-                MatrixForAI[0, j] = new Statki.Model.Field(new Statki.Model.Coordinate(0, j), FieldState.Misshit);
-                MatrixForAI[j, 0] = new Statki.Model.Field(new Statki.Model.Coordinate(j, 0), FieldState.Misshit);
+                MatrixForAI[0, j] = new Field(new Coordinate(0, j), FieldState.Misshit);
+                MatrixForAI[j, 0] = new Field(new Coordinate(j, 0), FieldState.Misshit);
 
             }
 
@@ -398,7 +398,7 @@ namespace Statki
 
             // The button changes above are display only. The shot is recorded through
             // Gameplay.UpdateField.
-            Gameplay.UpdateField(MatrixForAI[AIrequest.X, AIrequest.Y], Model.PlayerEnum.PlayerTwo);
+            Gameplay.UpdateField(MatrixForAI[AIrequest.X, AIrequest.Y], PlayerEnum.PlayerTwo);
 
             Check_If_AI_Wins();
         }
